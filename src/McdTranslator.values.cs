@@ -218,7 +218,7 @@ public class values {
 	/// <summary>
 	/// Throws if value is not a boxed int.
 	/// </summary>
-	public static int unbox(object value){ int t = (int)value; return t; }
+	public static int unbox(object value){ return (int)value; }
 
 	/// <summary>
 	/// Calls a worksheet component whose inputs are (value, unit) pairs. Each value is scaled from
@@ -230,27 +230,22 @@ public class values {
 		object reply = Mathcad.Components.Exports.EvalComponent(
 			(string)name, t, u, (object[])(object)McdRun.values.vector(
 			(object)McdRun.values.map(toAutomationScaledFn,inputs)));
-		object w;
 		object outputs;
 		// A null reply from the component gives a null result, and the mapping step is skipped.
 		if (reply == null) outputs = null;
 		else {
-			w = reply; outputs = McdRun.values.map(fromAutomationScaledFn,
-				(object)McdRun.values.vfrom(w));
+			outputs = McdRun.values.map(fromAutomationScaledFn,
+				McdRun.values.vfrom(reply));
 		}
-		object x;
-		Cell first;
 		object value;
 		// A reply holding exactly one item, where the tail is null, returns that item bare. Two or
 		// more items are packed into a vector.
 		if (outputs == null) value = null;
 		else {
-			x = outputs; object ac = x; if (x != null) {
-			first = (Cell)ac;
+			Cell first = (Cell)outputs;
 			if (first.Field2 == null) value = first.Field1; else
-				value = listToVector(x); } else {
-			value = listToVector(x); } }
-		object z = value; return z;
+				value = listToVector(outputs); }
+		return value;
 	}
 
 	/// <summary>
@@ -324,11 +319,10 @@ public class values {
 	}
 
 	public static object remove_duplicates(object list){
-		object u = list;
 		if (list == null) return null;
 		else {
 		Cell cell =
-			(Cell)u;
+			(Cell)list;
 		return new Cell((object)cell.Field1, removeRepeats(
 			(object)cell.Field1, (object)cell.Field2)); }
 	}
@@ -339,11 +333,10 @@ public class values {
 	/// for every duplicate to go.
 	/// </summary>
 	public static object removeRepeats(object last, object rest){
-		object v = rest;
 		if (rest == null) return null;
 		else {
 		Cell cell =
-			(Cell)v;
+			(Cell)rest;
 		if (Mpl.Run.Primitive.with_bool((object)
 			McdRun.values.op_eq(last, (object)cell.Field1)) != null) {
 			return removeRepeats(last, (object)cell.Field2);
@@ -371,21 +364,20 @@ public class values {
 	/// Zero-based index into a cons list. It throws a pattern match exception when the list is
 	/// shorter than index+1.
 	/// </summary>
-	public static object nth(int index, object list){ int w = index;
-		if (index==0){ object x = list;
+	public static object nth(int index, object list){
+		if (index==0){
 		if (list!=null){ Cell cell =
-			(Cell)x;
+			(Cell)list;
 		return cell.Field1; } else throw new Mpl.Run.AppException(
-			"pattern match exception"); } else { object y = list;
+			"pattern match exception"); } else {
 		if (list!=null){ Cell cell =
-			(Cell)y;
+			(Cell)list;
 		return nth(index - 1, (object)cell.Field2); }
 		throw new Mpl.Run.AppException("pattern match exception"); }
 	}
 
 	public static object list2vec(object list){
-		int t = (int)(object)McdRun.values.length(list);
-		return McdRun.values.init_vector(t, list);
+		return McdRun.values.init_vector(McdRun.values.length(list), list);
 	}
 
 	/// <summary>
@@ -394,26 +386,25 @@ public class values {
 	/// depth grows with list length when the input is already ordered.
 	/// </summary>
 	public static object sort_list(object comparer, object list){
-		object x = list; if (list!=null){ Cell cell =
-			(Cell)x; object[] comparerAndPivot =
-			new object[] {(object)comparer, (object)cell.Field1}; object[] w =
-			new object[] {(object)comparer, (object)cell.Field1}; return
+		if (list!=null){ Cell cell =
+			(Cell)list; object[] comparerAndPivot =
+			new object[] {comparer, cell.Field1}; return
 			McdRun.values.__ncfc0c0607a3380f7975346b3((object)
 			sort_list(comparer, (object)McdRun.values.filter(
 			(object)new Mpl.Run.Fn_clo<object[]>(compareWithPivotFn,comparerAndPivot,2), (
 			object)cell.Field2)), (object)new Cell((
 			object)cell.Field1, (object)sort_list(comparer, (object)
-			McdRun.values.filter((object)new Mpl.Run.Fn_clo<object[]>(notCompareWithPivotFn,w,2)
+			McdRun.values.filter((object)new Mpl.Run.Fn_clo<object[]>(notCompareWithPivotFn,comparerAndPivot,2)
 			, (object)cell.Field2)))); }
 		return null;
 	}
 
-	public static object compareWithPivot(object[] comparerAndPivot, object item){ object u = comparerAndPivot[0];
-		return ((Mpl.Run.Function)u).Call_2<object,object,object>(item, comparerAndPivot[1]);
+	public static object compareWithPivot(object[] comparerAndPivot, object item){
+		return ((Mpl.Run.Function)comparerAndPivot[0]).Call_2<object,object,object>(item, comparerAndPivot[1]);
 	}
 
-	public static object notCompareWithPivot(object[] comparerAndPivot, object item){ object u = comparerAndPivot[0];
-		return McdRun.values.@not(((Mpl.Run.Function)u). Call_2<
+	public static object notCompareWithPivot(object[] comparerAndPivot, object item){
+		return McdRun.values.@not(((Mpl.Run.Function)comparerAndPivot[0]).Call_2<
 		object,object,object>(item, comparerAndPivot[1]));
 	}
 
@@ -424,15 +415,15 @@ public class values {
 	public static object
 		sort_by_indices
 		(object comparer, object keys, object items){
-		object v = comparer; return McdRun.values.map(sndFn, sort_list(
-		new Mpl.Run.Fn_clo<object>(compareFirstsFn,v,3), ((Mpl.Run.Function)
+		return McdRun.values.map(sndFn, sort_list(
+		new Mpl.Run.Fn_clo<object>(compareFirstsFn,comparer,3), ((Mpl.Run.Function)
 		(object)McdRun.values.zip).Call_2<object,object,object>(keys,
 		items)));
 	}
 
 	public static object compareFirsts(object comparer, object left, object right){ object[] leftPair =
-		(object[])left; object[] rightPair = (object[])right; object x = comparer;
-		return ((Mpl.Run.Function)x).Call_2<object,object,object>(leftPair[0],
+		(object[])left; object[] rightPair = (object[])right;
+		return ((Mpl.Run.Function)comparer).Call_2<object,object,object>(leftPair[0],
 		rightPair[0]);
 	}
 
@@ -440,7 +431,7 @@ public class values {
 	/// Fixes matrices. Every other value is returned unchanged.
 	/// </summary>
 	public static object fix(object value){ Mcd.MatVal matrix = value as Mcd.MatVal; if
-		(value is Mcd.MatVal){ object t = matrix; return ((Mcd.MatVal)t).Fix(); }
+		(value is Mcd.MatVal){ return matrix.Fix(); }
 		else return value;
 	}
 
@@ -459,10 +450,10 @@ public class values {
 	public static object
 		init_matrix_2
 		(object matrix, object row, object column, object value){ Mcd.MatVal given = matrix as
-		Mcd.MatVal; object w; Mcd.MatVal target; if (matrix is Mcd.MatVal){ w = given;
-		target = ((Mcd.MatVal)w).Fix(); } else { target = new Mcd.MatVal(inc(row,
-		1), inc(column, 1)); } object x = target; return
-		McdRun.values.set___nd4735e3a265e16eee03f5971(x, row, column, value);
+		Mcd.MatVal; Mcd.MatVal target; if (matrix is Mcd.MatVal){
+		target = given.Fix(); } else { target = new Mcd.MatVal(inc(row,
+		1), inc(column, 1)); } return
+		McdRun.values.set___nd4735e3a265e16eee03f5971(target, row, column, value);
 	}
 
 	/// <summary>
@@ -471,10 +462,9 @@ public class values {
 	public static object
 		init_matrix_1
 		(object matrix, object index, object value){ Mcd.MatVal given = matrix as Mcd.MatVal;
-		object v; Mcd.MatVal target; if (matrix is Mcd.MatVal){ v = given; target =
-		((Mcd.MatVal)v).Fix(); } else { target = new Mcd.MatVal(inc(index, 1)); }
-		object w = target; return
-		McdRun.values.set___n6b86b273ff34fce19d6b804e(w, index, value);
+		Mcd.MatVal target; if (matrix is Mcd.MatVal){ target =
+		given.Fix(); } else { target = new Mcd.MatVal(inc(index, 1)); }
+		return McdRun.values.set___n6b86b273ff34fce19d6b804e(target, index, value);
 	}
 
 	public static object tuple_to_matrix30(object tuple){
