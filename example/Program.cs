@@ -1,4 +1,5 @@
-// The library's start: does the host's part (one worksheet component), then calls a few jobs.
+// An example of the library in use: does the host's part (one worksheet component), then calls a
+// few of its functions.
 using Mathcad.Automation;
 using Mathcad.Components;
 using Mcd;
