@@ -160,8 +160,7 @@ public class values {
 		return error2(message, 0, 0);
 	}
 	/// <summary>
-	/// Sends a message to the host. The payload is a vector of the tag followed by the
-	/// items.
+	/// Sends a message to the host. The payload is a vector of the tag followed by the items.
 	/// </summary>
 	public static object notify(int sender, int kind, int tag, object items){
 		return Mathcad.Components.Exports.SendMessage(sender, kind, (object[])(object)
